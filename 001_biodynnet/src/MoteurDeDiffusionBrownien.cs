@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Timers;
-using MotorsBioDynControls;
-using BioDynControls;
 using System.ComponentModel.Design;
 using biodyn_net.Properties;
 
