@@ -86,14 +86,15 @@ namespace biodyn_net
         }
 
         /// <summary>
-        /// Only when design behaviors are on: the manipulated list is rebuilt from Manipules before
-        /// moving, so items added or renamed since are moved by the same dx, dy.
+        /// Only when design behaviors are on: the manipulated list is rebuilt from Manipules and
+        /// becomes the current list, so items added or renamed since are moved by the same dx, dy.
         /// </summary>
         public override void BioDynDesign_OnMove(int dx, int dy)
         {
             if (this.DesignBehaviors)
             {
                 this.BioDyn_MajListManipules(this.ListFromString(this.Manipules));
+                _ListManipulesCourante = _ListManipules;
 
                 base.BioDynDesign_OnMove(dx, dy);
 
@@ -107,6 +108,7 @@ namespace biodyn_net
             if (dx== 0 && dy== 0) return;
 
             this.BioDyn_MajListManipules(this.ListFromString(this.Manipules));
+            _ListManipulesCourante = _ListManipules;
 
             // Deliberately reuses the design-time move of the base class for the control itself,
             // then shifts the manipulated controls by the same offset.

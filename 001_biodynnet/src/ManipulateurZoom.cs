@@ -86,6 +86,7 @@ namespace biodyn_net
             if (dy == 0) return;
 
             this.BioDyn_MajListManipules(this.ListFromString(this.Manipules));
+            _ListManipulesCourante = _ListManipules;
 
             base.BioDynDesign_OnMove(dx, dy);
 
