@@ -1988,6 +1988,10 @@ namespace biodyn_net
 
         public void RePaintAll(List<BioDyn> lst_) // hyper important pour l'execution correcte
         {
+            for (int i = 0; i < lst_.Count; i++)
+            {
+                lst_[i].Refresh();
+            }
         }
 
         public void MenuContextuelEnlever(object sender, EventArgs e)

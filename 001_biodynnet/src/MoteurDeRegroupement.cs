@@ -100,10 +100,10 @@ namespace biodyn_net
             // The title shows only the added weight, not the new total: with 5, 3, 2 it reads 5.
             _ListManipulesCourante[0].Titre = newRep.ToString();
 
-            // The list is rebuilt from Etiquettes before relaying, since the disposed items must
-            // not be passed on.
-            BioDyn_MajListManipules(ListFromString(this.Etiquettes));
-            BioDynExec_Relayer(_ListManipulesCourante);
+            // The list is rebuilt from Manipules and that list is relayed, since the disposed items
+            // must not be passed on.
+            BioDyn_MajListManipules(ListFromString(this.Manipules));
+            BioDynExec_Relayer(_ListManipules);
         }
     }
 }
