@@ -277,17 +277,30 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R10_the_move_box_drags_a_control_into_the_panel_under_it()
+    public void R10_the_move_box_drags_a_control_into_the_panel_or_tab_page_under_it()
     {
         Panel panneau = new Panel();
         panneau.Location = new Point(300, 0);
         panneau.Size = new Size(300, 400);
+        TabControl onglets = new TabControl();
+        onglets.Location = new Point(0, 250);
+        onglets.Size = new Size(290, 150);
+        TabPage page = new TabPage();
+        onglets.Controls.Add(page);
         Decoupe a = Particule("A", 10, 200);
+        Decoupe b = Particule("B", 100, 100);
         MoteurEncombrement encombrement = new MoteurEncombrement();
         encombrement.Location = new Point(0, 0);
         encombrement.Manipules = "A";
-        using (Form f = Montrer(panneau, a, encombrement))
+        using (Form f = Montrer(panneau, onglets, a, b, encombrement))
         {
+            Souris(b.button_move, "Down", 5, 5);
+            Souris(b.button_move, "Move", -45, 235);
+            Point ecran = b.PointToScreen(Point.Empty);
+            Souris(b.button_move, "Up", -45, 235);
+            Assert.Same(page, b.Parent);
+            Assert.Equal(ecran, b.PointToScreen(Point.Empty));
+
             Souris(a.button_move, "Down", 5, 5);
             Souris(a.button_move, "Move", 405, 55);
             Assert.Equal(new Point(410, 250), a.Location);
@@ -300,5 +313,170 @@ public class ExecutionTests
             a.Etiquettes = "A";
             Assert.Equal(new BioDyn[] { a }, encombrement._ListManipules);
         }
+    }
+
+    [Fact]
+    public void R11_the_relations_button_draws_lines_to_manipulated_and_relay_controls()
+    {
+        MoteurDeDiffusionBrownien moteur = new MoteurDeDiffusionBrownien();
+        moteur.Location = new Point(10, 10);
+        moteur.Manipules = "A";
+        moteur.Relais = "R";
+        Decoupe a = Particule("A", 410, 10);
+        MoteurEncombrement relais = new MoteurEncombrement();
+        relais.Location = new Point(10, 310);
+        relais.Etiquettes = "R";
+        using (Form f = Montrer(moteur, a, relais))
+        {
+            f.BackColor = Color.White;
+            f.Refresh();
+            moteur.button_display_relations.PerformClick();
+            Application.DoEvents();
+
+            Bitmap ecran = new Bitmap(f.ClientSize.Width, f.ClientSize.Height);
+            using (Graphics g = Graphics.FromImage(ecran))
+                g.CopyFromScreen(f.PointToScreen(Point.Empty), Point.Empty, ecran.Size);
+            Assert.Equal(Color.Black.ToArgb(), ecran.GetPixel(300, 10).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), ecran.GetPixel(10, 250).ToArgb());
+            Assert.Equal(Color.White.ToArgb(), ecran.GetPixel(300, 150).ToArgb());
+        }
+    }
+
+    [Fact]
+    public void R12_the_context_menu_edits_and_removes_the_control()
+    {
+        Decoupe a = Particule("A", 300, 100);
+        MoteurEncombrement encombrement = new MoteurEncombrement();
+        encombrement.Manipules = "A";
+        using (Form f = Montrer(a, encombrement))
+        {
+            Assert.Equal("--> A <--", a.ContextMenu.MenuItems[0].Text);
+            a.ContextMenu.MenuItems[1].PerformClick();
+            Form fenetre = Application.OpenForms.Cast<Form>().Single(o => o.Controls.OfType<PropertyGrid>().Any());
+            Assert.Same(a, fenetre.Controls.OfType<PropertyGrid>().Single().SelectedObject);
+            fenetre.Dispose();
+
+            a.ContextMenu.MenuItems[2].PerformClick();
+            Assert.True(a.IsDisposed);
+            Assert.False(f.Controls.Contains(a));
+            Assert.Empty(encombrement._ListManipules);
+        }
+    }
+
+    [Fact]
+    public void R13_decoupe_outlines_the_dark_shape_and_scales_it()
+    {
+        Bitmap bmp = new Bitmap(100, 100);
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            g.Clear(Color.White);
+            g.FillRectangle(Brushes.DarkBlue, 20, 30, 60, 40);
+        }
+        Decoupe decoupe = new Decoupe();
+        Region forme = decoupe.CreerRegion(bmp);
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            RectangleF bords = forme.GetBounds(g);
+            Assert.Equal(new RectangleF(20, 30, 59, 39), bords);
+            Assert.True(forme.IsVisible(50, 50));
+            Assert.False(forme.IsVisible(10, 10));
+
+            decoupe.adapterRegion(forme, 2, 0.5f);
+            Assert.Equal(new RectangleF(40, 15, 118, 19.5f), forme.GetBounds(g));
+        }
+        Assert.Null(decoupe.CreerRegion(null));
+    }
+
+    [Fact]
+    public void R14_half_life_releases_a_share_of_the_represented_entities()
+    {
+        Decoupe a = Particule("A", 300, 100);
+        a.Representativite = 1000;
+        a.TimeStep = 1;
+        BioDyn.rnd = new Random(7);
+        double tirage = new Random(7).NextDouble();
+
+        Assert.Equal((long)Math.Floor((1 - Math.Pow(2, -0.5)) * tirage * 1000), a.demiVie(2));
+        Assert.Equal(1000, a.demiVie(0));
+        Assert.Equal(0, a.demiVie(-1));
+        a.TimeStep = 0;
+        Assert.Equal(0, a.demiVie(2));
+    }
+
+    [Fact]
+    public void R15_clone_copies_the_attributes_on_the_same_form()
+    {
+        Panel panneau = new Panel();
+        panneau.Location = new Point(200, 0);
+        panneau.Size = new Size(300, 300);
+        Decoupe a = Particule("A,B", 20, 30);
+        a.Manipules = "C";
+        a.Representativite = 4;
+        a.ScaleSize = 1e-6;
+        a.TimeStep = 0.1;
+        a.Titre = "Cellule";
+        a.BackColor = Color.Red;
+        a.Region = new Region(new Rectangle(0, 0, 10, 10));
+        panneau.Controls.Add(a);
+        using (Form f = Montrer(panneau))
+        {
+            BioDyn copie = a.BioDynExec_Clone();
+
+            Assert.Same(panneau, copie.Parent);
+            Assert.Equal(a.Bounds, copie.Bounds);
+            Assert.Equal(new object[] { "A,B", "C", 4L, 1e-6, 0.1, "Cellule", Color.Red },
+                new object[] { copie.Etiquettes, copie.Manipules, copie.Representativite, copie.ScaleSize, copie.TimeStep, copie.Titre, copie.BackColor });
+            Assert.False(a.DisplayClockBox || copie.DisplayClockBox);
+            Assert.NotSame(a.Region, copie.Region);
+            Assert.Equal(20e-6, copie._real_position_x, 15);
+        }
+    }
+
+    [Fact]
+    public void R17_form_freezer_covers_the_form_until_the_last_unfreeze()
+    {
+        using (Form f = Montrer(Particule("A", 10, 10)))
+        {
+            int avant = f.Controls.Count;
+            FormFreezer freezer = new FormFreezer(f, true);
+            PictureBox photo = f.Controls.OfType<PictureBox>().Single();
+            Assert.Same(photo, f.Controls[0]);
+            Assert.Equal(f.ClientSize, photo.Image.Size);
+
+            freezer.Freeze();
+            Assert.Equal(avant + 1, f.Controls.Count);
+            freezer.Unfreeze(false);
+            Assert.True(freezer.IsFrozen);
+            freezer.Unfreeze(false);
+            Assert.False(freezer.IsFrozen);
+            Assert.Equal(avant, f.Controls.Count);
+            Assert.True(photo.IsDisposed);
+
+            freezer.Freeze();
+            freezer.Freeze();
+            ((IDisposable)freezer).Dispose();
+            Assert.False(freezer.IsFrozen);
+            Assert.Equal(avant, f.Controls.Count);
+        }
+    }
+
+    [Fact]
+    public void R18_input_box_returns_the_typed_text()
+    {
+        Decoupe a = new Decoupe();
+        Timer saisie = new Timer();
+        saisie.Interval = 50;
+        saisie.Tick += delegate
+        {
+            Form boite = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Text == "Nom ?");
+            if (boite == null) return;
+            saisie.Stop();
+            boite.Controls.OfType<TextBox>().Single().Text = "glucose";
+            boite.Controls.OfType<Button>().Single().PerformClick();
+        };
+        saisie.Start();
+
+        Assert.Equal("glucose", a.InputBox("Nom ?"));
+        Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), o => o.Text == "Nom ?" && o.Visible);
     }
 }
