@@ -21,13 +21,25 @@ public class DesignTests
             .Where(i => i.GetType() == type).Select(i => i.DisplayName).ToArray();
     }
 
-    [Fact]
-    public void D1_smart_tags_give_the_panels_and_the_verbs()
+    // Chaque surface est libérée à la fin : laissée à son finaliseur sous Mono, elle lève une exception.
+    static void Concevoir(System.Action<DesignSurface, IDesignerHost> test)
     {
         DesignSurface surface = new DesignSurface(typeof(Form));
         try
         {
-            IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+            test(surface, (IDesignerHost)surface.GetService(typeof(IDesignerHost)));
+        }
+        finally
+        {
+            surface.Dispose();
+        }
+    }
+
+    [Fact]
+    public void D1_smart_tags_give_the_panels_and_the_verbs()
+    {
+        Concevoir((surface, host) =>
+        {
             MoteurDeDiffusionBrownien moteur = Creer<MoteurDeDiffusionBrownien>(host);
             Decoupe particule = Creer<Decoupe>(host);
             ComponentDesigner smartTagMoteur = (ComponentDesigner)host.GetDesigner(moteur);
@@ -51,20 +63,14 @@ public class DesignTests
 
             string[] detecteur = Titres(new ActionListDetecteurDInteractions(particule), typeof(DesignerActionHeaderItem));
             Assert.Equal(new[] { "Choix des entités entrant en collision", "Modification des noms lors de la collision" }, detecteur.Skip(4));
-        }
-        finally
-        {
-            surface.Dispose();
-        }
+        });
     }
 
     [Fact]
     public void D1_setting_a_panel_property_writes_the_control()
     {
-        DesignSurface surface = new DesignSurface(typeof(Form));
-        try
+        Concevoir((surface, host) =>
         {
-            IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
             MoteurDeDiffusionBrownien moteur = Creer<MoteurDeDiffusionBrownien>(host);
             Decoupe particule = Creer<Decoupe>(host);
             particule.Location = new Point(100, 40);
@@ -92,21 +98,14 @@ public class DesignTests
             panneau.DisplayMoveBox = false;
             Assert.Equal(300, moteur.Temperature);
             Assert.False(particule.button_move.Visible);
-        }
-        finally
-        {
-            surface.Dispose();
-        }
+        });
     }
 
     [Fact]
     public void D2_design_paint_reports_init_move_and_click_and_the_manipulator_drags_along()
     {
-        DesignSurface surface = new DesignSurface(typeof(Form));
-        Form fenetre = new Form();
-        try
+        Concevoir((surface, host) =>
         {
-            IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
             Decoupe particule = Creer<Decoupe>(host);
             particule.ScaleSize = 1e-9;
             particule.Location = new Point(200, 100);
@@ -115,43 +114,41 @@ public class DesignTests
             manipulateur.DesignBehaviors = true;
             Control vue = (Control)surface.View;
             vue.Dock = DockStyle.Fill;
-            fenetre.Size = new Size(500, 400);
-            fenetre.Controls.Add(vue);
-            fenetre.Show();
-            Application.DoEvents();
+            using (Form fenetre = new Form())
+            {
+                fenetre.Size = new Size(500, 400);
+                fenetre.Controls.Add(vue);
+                fenetre.Show();
+                Application.DoEvents();
 
-            // Init : les coordonnées réelles viennent des pixels
-            Assert.Equal(200e-9, particule._real_position_x, 15);
+                // Init : les coordonnées réelles viennent des pixels
+                Assert.Equal(200e-9, particule._real_position_x, 15);
 
-            // Déplacement du manipulateur : la particule suit
-            manipulateur.Left += 15;
-            manipulateur.Refresh();
-            Assert.Equal(215, particule.Left);
-            Assert.Equal(215e-9, particule._real_position_x, 15);
+                // Déplacement du manipulateur : la particule suit
+                manipulateur.Left += 15;
+                manipulateur.Refresh();
+                Assert.Equal(215, particule.Left);
+                Assert.Equal(215e-9, particule._real_position_x, 15);
 
-            // Une particule ajoutée plus tard suit aussi
-            Decoupe autre = Creer<Decoupe>(host);
-            autre.Location = new Point(300, 200);
-            manipulateur.Top += 5;
-            manipulateur.Refresh();
-            Assert.Equal(205, autre.Top);
+                // Une particule ajoutée plus tard suit aussi
+                Decoupe autre = Creer<Decoupe>(host);
+                autre.Location = new Point(300, 200);
+                manipulateur.Top += 5;
+                manipulateur.Refresh();
+                Assert.Equal(205, autre.Top);
 
-            // Redimensionnement : coordonnées réelles à jour
-            particule.Width = 80;
-            particule.Refresh();
-            Assert.Equal(80e-9, particule._real_size_x, 15);
+                // Redimensionnement : coordonnées réelles à jour
+                particule.Width = 80;
+                particule.Refresh();
+                Assert.Equal(80e-9, particule._real_size_x, 15);
 
-            // Clic : la liste des manipulés est reprise du formulaire
-            Decoupe troisieme = Creer<Decoupe>(host);
-            Assert.DoesNotContain(troisieme, manipulateur._ListManipules);
-            Cursor.Position = manipulateur.PointToScreen(new Point(5, 5));
-            manipulateur.Refresh();
-            Assert.Contains(troisieme, manipulateur._ListManipules);
-        }
-        finally
-        {
-            fenetre.Dispose();
-            surface.Dispose();
-        }
+                // Clic : la liste des manipulés est reprise du formulaire
+                Decoupe troisieme = Creer<Decoupe>(host);
+                Assert.DoesNotContain(troisieme, manipulateur._ListManipules);
+                Cursor.Position = manipulateur.PointToScreen(new Point(5, 5));
+                manipulateur.Refresh();
+                Assert.Contains(troisieme, manipulateur._ListManipules);
+            }
+        });
     }
 }
