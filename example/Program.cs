@@ -49,6 +49,7 @@ namespace example
 
             ManipulateurTranslation translation = new ManipulateurTranslation();
             translation.Location = new Point(600, 10);
+            translation.DisplayMoveBox = true;
 
             form.Controls.Add(diffusion);
             form.Controls.Add(encombrement);
