@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Linq;
@@ -94,7 +95,12 @@ public class DesignTests
             Assert.Equal(100e-9, particule._real_position_x, 15);
             Assert.Equal(particule.Width * 1e-9, particule._real_size_x, 15);
 
+            List<string> modifies = new List<string>();
+            ((IComponentChangeService)host.GetService(typeof(IComponentChangeService))).ComponentChanged += (s, e) => modifies.Add(e.Member.Name);
+            panneauMoteur.Viscosity = 2e-3;
             panneauMoteur.Temperature = 300;
+            Assert.Equal(new[] { "ViscositeDynamique", "Temperature" }, modifies);
+            Assert.Equal(2e-3, moteur.ViscositeDynamique);
             panneau.DisplayMoveBox = false;
             Assert.Equal(300, moteur.Temperature);
             Assert.False(particule.button_move.Visible);

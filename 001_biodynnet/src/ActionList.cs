@@ -258,15 +258,21 @@ namespace biodyn_net
 		public double Viscosity
 		{
 			get { return ((MoteurDeDiffusionBrownien)Component)._viscosity; }
-			// Unlike the base list, these setters write the field directly, so the designer sees
-			// no change notification and does not mark the form as modified.
-			set { ((MoteurDeDiffusionBrownien)Component)._viscosity = value; }
+			set
+			{
+				PropertyDescriptor item = TypeDescriptor.GetProperties(Component)["ViscositeDynamique"];
+				item.SetValue(Component, value);
+			}
 		}
 
 		public double Temperature
 		{
 			get { return ((MoteurDeDiffusionBrownien)Component)._temperature; }
-			set { ((MoteurDeDiffusionBrownien)Component)._temperature = value; }
+			set
+			{
+				PropertyDescriptor item = TypeDescriptor.GetProperties(Component)["Temperature"];
+				item.SetValue(Component, value);
+			}
 		}
         // Ces fonctions sont automatiquement appelées par vs.net
         public override DesignerActionItemCollection GetSortedActionItems()
