@@ -77,6 +77,20 @@ public class ExecutionTests
             Assert.False(relais._lance);
             Assert.Equal(a.Left, a._oldLeft);
             Assert.NotSame(marche, moteur.button_timer.BackgroundImage);
+
+            // "*" met le moteur lui-même dans ses relais : la boucle s'arrête
+            moteur.Relais = "*";
+            moteur.button_timer.PerformClick();
+            Assert.True(moteur._lance && relais._lance);
+            moteur.button_timer.PerformClick();
+            Assert.False(moteur._lance);
+
+            // relayé à lui-même, le pas d'un tic est refait une fois puis la boucle s'arrête
+            moteur.Etiquettes = "M";
+            moteur.Relais = "M";
+            double avant = moteur._temps_ecoule;
+            moteur.BioDynExec_Principale("tic", null);
+            Assert.Equal(avant + 1, moteur._temps_ecoule);
         }
     }
 

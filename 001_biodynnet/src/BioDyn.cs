@@ -27,6 +27,8 @@ namespace biodyn_net
         bool _display_relations_in_exec = false;
 
         public bool _lance = false;
+        bool _parcours_relais = false;
+        bool _relais_en_cours = false;
 
         #endregion
 
@@ -374,8 +376,12 @@ namespace biodyn_net
             if (_ListRelais.Count <= 0) return;
 
             // One relay is drawn uniformly at random per call and receives the list. That relay's
-            // BioDynExec_Principale then filters it by its own Manipules.
+            // BioDynExec_Principale then filters it by its own Manipules. A relay loop that comes
+            // back to this control while it relays stops there.
+            if (_relais_en_cours) return;
+            _relais_en_cours = true;
             _ListRelais[rnd.Next(_ListRelais.Count)].BioDynExec_Principale(null, lstManip);
+            _relais_en_cours = false;
         }
 
         public virtual void BioDynExec_Principale(string msg, List<BioDyn> lstManip)
@@ -890,12 +896,14 @@ namespace biodyn_net
 
         /// <summary>
         /// Depth-first: each relay is followed by its own relays. A relay reached by two paths
-        /// appears twice. Relay links must not loop back, since the recursion keeps no visited set
-        /// and would not end.
+        /// appears twice. A control met again while its own tree is walked (a relay loop, or a
+        /// relay to itself) is listed but not walked again.
         /// </summary>
         public List<BioDyn> getArbreRelais() // lstRelais peut etre vide
         {
             List<BioDyn> liste = new List<BioDyn>();
+            if (_parcours_relais) return liste;
+            _parcours_relais = true;
 
             for (int i = 0; i < _ListRelais.Count; i++)
             { 
@@ -908,6 +916,7 @@ namespace biodyn_net
                 }
             }
 
+            _parcours_relais = false;
             return liste;
         }
 
