@@ -399,6 +399,13 @@ public class ExecutionTests
             Assert.Equal(new RectangleF(40, 15, 118, 19.5f), forme.GetBounds(g));
         }
         Assert.Null(decoupe.CreerRegion(null));
+
+        // Une image toute claire n'a pas de forme : la région est vide
+        using (Graphics g = Graphics.FromImage(bmp))
+        {
+            g.Clear(Color.White);
+            Assert.True(decoupe.CreerRegion(bmp).IsEmpty(g));
+        }
     }
 
     [Fact]

@@ -58,12 +58,15 @@ namespace biodyn_net
                     }
                 }
 
-                // ajout des poitns àla forme
-                path.AddLines(liste.ToArray());
+                // ajout des poitns àla forme ; sans point sombre, la forme et la région restent vides
+                if (liste.Count > 0)
+                    path.AddLines(liste.ToArray());
 
                 path.CloseFigure();
 
-                return new Region(path);
+                Region rgn = new Region(path);
+                path.Dispose();
+                return rgn;
             }
             else
                 return null;
@@ -80,6 +83,7 @@ namespace biodyn_net
                 Matrix m = new Matrix();
                 m.Scale(scaleX, scaleY);
                 rgn.Transform(m);
+                m.Dispose();
             }
         }
 
