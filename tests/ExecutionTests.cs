@@ -177,7 +177,7 @@ public class ExecutionTests
             // le premier de la liste est c, le plus proche en arrière dans l'ordre de tabulation
             Assert.Equal(new[] { c }, vivants);
             Assert.Equal(10, c.Representativite);
-            Assert.Equal("8", c.Titre);
+            Assert.Equal("10", c.Titre);
             Assert.All(new[] { a, b, c }.Where(p => p.IsDisposed), p => Assert.False(f.Controls.Contains(p)));
             Assert.Equal(vivants, encombrement._ListManipulesCourante);
         }

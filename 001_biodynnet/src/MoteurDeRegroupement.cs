@@ -97,8 +97,8 @@ namespace biodyn_net
 
             _ListManipulesCourante[0].Representativite += newRep;
 
-            // The title shows only the added weight, not the new total: with 5, 3, 2 it reads 5.
-            _ListManipulesCourante[0].Titre = newRep.ToString();
+            // The title shows the new total: with 5, 3, 2 it reads 10.
+            _ListManipulesCourante[0].Titre = _ListManipulesCourante[0].Representativite.ToString();
 
             // The list is rebuilt from Manipules and that list is relayed, since the disposed items
             // must not be passed on.
