@@ -768,12 +768,12 @@ namespace biodyn_net
         {
             Control child = ctrl.GetChildAtPoint(pt);
             if (child == null)
-                return this;
+                return ctrl;
 
-            Point p = this.PointToScreen(pt);
+            Point p = ctrl.PointToScreen(pt);
             Point p_child = child.PointToClient(p); // le pt sur le Child
 
-            return GetFinalChildAtPoint(child, pt);
+            return GetFinalChildAtPoint(child, p_child);
         }
 
         private void pictureBox_move_MouseUp(object sender, MouseEventArgs e)
