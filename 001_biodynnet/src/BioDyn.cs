@@ -185,7 +185,8 @@ namespace biodyn_net
 
                 // Execution drawing gets a Graphics on the parent form's window rather than
                 // e.Graphics, so overrides of BioDynExec_OnPaint draw in form client coordinates.
-                BioDynExec_OnPaint(Graphics.FromHwnd(ParentForm.Handle));
+                using (Graphics g = Graphics.FromHwnd(ParentForm.Handle))
+                    BioDynExec_OnPaint(g);
 
                 #endregion
             }
@@ -635,8 +636,10 @@ namespace biodyn_net
 
                     g = Graphics.FromHwnd(tous[k].Handle);
                     g.DrawLine(pen, p3, p4);
+                    g.Dispose();
                 }
             }
+            pen.Dispose();
 
         }
 
@@ -852,6 +855,7 @@ namespace biodyn_net
 
         private void button_timer_Click(object sender, EventArgs e)
         {
+            Image ancienne = button_timer.BackgroundImage;
             if (!biodyn_timer.Enabled)
             {
                 // on active les threads de tous les enfants
@@ -871,6 +875,8 @@ namespace biodyn_net
                 RePaintAll(_ListManipulesCourante);
                 button_timer.BackgroundImage = new Bitmap(this.GetType().Assembly.GetManifestResourceStream("biodyn_net.Resources.biodyn_ocx_timer.bmp"));
             }
+            // l'image remplacée est libérée
+            if (ancienne != null) ancienne.Dispose();
         }
 
         public void lance_a_vrai()
@@ -940,6 +946,7 @@ namespace biodyn_net
                 g = Graphics.FromHwnd(f.Handle);
             else
                 g = Graphics.FromHwnd(Parent.Handle);
+            g.Dispose();
             
             AfficherRelationsPartout();
 
@@ -2062,8 +2069,10 @@ namespace biodyn_net
             // ShowDialog blocks until the form closes. The OK button's DialogResult closes it, and
             // the typed text is returned however the form was closed.
             f.ShowDialog();
+            string texte = txt.Text;
+            f.Dispose();
 
-            return txt.Text;
+            return texte;
         }
         #endregion
 

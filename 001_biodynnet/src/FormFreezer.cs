@@ -45,6 +45,7 @@ namespace biodyn_net
 			if (FreezeCount > 0) return;
 
 			pictureBox.Controls.Remove(pictureBox);
+			pictureBox.Image.Dispose();
 			pictureBox.Dispose();
 			pictureBox = null;
 		}

@@ -124,6 +124,7 @@ namespace biodyn_net
             {
                 SolidBrush b = new SolidBrush(pict_trace.BackColor);
                 gfx.FillRectangle(b, 0, 0, Width, Height);
+                b.Dispose();
             }
             else
             {
@@ -132,6 +133,7 @@ namespace biodyn_net
             }
             for (int i = 0; i < _courbes.Count; i++)
                 AfficherCourbe(gfx, (Courbe)_courbes[i]);
+            gfx.Dispose();
             label_max_t.Text = _max_t.ToString();
             label_max_y.Text = _max_y.ToString();
             if (label_max_t.Left + label_max_t.Width > Width)
@@ -168,6 +170,7 @@ namespace biodyn_net
 
 
             }
+            p.Dispose();
         }
 
         private void Graphique2D_Resize(object sender, EventArgs e)
