@@ -58,7 +58,8 @@ namespace biodyn_net
                     }
                 }
 
-                // ajout des poitns àla forme ; sans point sombre, la forme et la région restent vides
+                // ajout des poitns àla forme
+                // sans point sombre, la forme et la région restent vides
                 if (liste.Count > 0)
                     path.AddLines(liste.ToArray());
 
