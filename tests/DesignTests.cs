@@ -37,7 +37,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void D1_smart_tags_give_the_panels_and_the_verbs()
+    public void Smart_tags_give_the_panels_and_the_verbs()
     {
         Concevoir((surface, host) =>
         {
@@ -68,7 +68,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void D1_setting_a_panel_property_writes_the_control()
+    public void Setting_a_panel_property_writes_the_control()
     {
         Concevoir((surface, host) =>
         {
@@ -108,7 +108,7 @@ public class DesignTests
     }
 
     [Fact]
-    public void D2_design_paint_reports_init_move_and_click_and_the_manipulator_drags_along()
+    public void Design_paint_reports_init_move_and_click_and_the_manipulator_drags_along()
     {
         Concevoir((surface, host) =>
         {

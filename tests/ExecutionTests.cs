@@ -44,7 +44,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R2_the_clock_button_runs_the_ticks_and_stops_them()
+    public void The_clock_button_runs_the_ticks_and_stops_them()
     {
         Decoupe a = Particule("A", 300, 100);
         MoteurDeDiffusionBrownien moteur = new MoteurDeDiffusionBrownien();
@@ -102,7 +102,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R3_brownian_diffusion_moves_each_particle_by_the_stokes_einstein_step()
+    public void Brownian_diffusion_moves_each_particle_by_the_stokes_einstein_step()
     {
         Decoupe a = Particule("A", 200, 100);
         Decoupe b = Particule("A", 300, 200);
@@ -133,7 +133,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R4_crowding_pushes_overlapping_particles_apart()
+    public void Crowding_pushes_overlapping_particles_apart()
     {
         Decoupe a = Particule("A", 100, 100);
         Decoupe b = Particule("A", 110, 100);
@@ -154,7 +154,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R5_grouping_merges_into_the_first_and_relays_only_live_controls()
+    public void Grouping_merges_into_the_first_and_relays_only_live_controls()
     {
         Decoupe a = Particule("A", 100, 100);
         Decoupe b = Particule("A", 300, 100);
@@ -190,7 +190,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R6_the_graph_plots_the_count_of_each_name_over_time()
+    public void The_graph_plots_the_count_of_each_name_over_time()
     {
         Decoupe a1 = Particule("A", 300, 100);
         Decoupe a2 = Particule("A", 400, 100);
@@ -216,7 +216,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R7_the_compartment_graph_plots_each_secretion_and_later_ones()
+    public void The_compartment_graph_plots_each_secretion_and_later_ones()
     {
         EntiteCompartiment2D compartiment = new EntiteCompartiment2D();
         compartiment.Etiquettes = "C";
@@ -246,7 +246,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R8_moving_the_translation_manipulator_moves_its_controls()
+    public void Moving_the_translation_manipulator_moves_its_controls()
     {
         Decoupe a = Particule("A", 200, 100);
         ManipulateurTranslation translation = new ManipulateurTranslation();
@@ -269,7 +269,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R9_dragging_the_zoom_manipulator_zooms_its_controls()
+    public void Dragging_the_zoom_manipulator_zooms_its_controls()
     {
         Decoupe a = Particule("A", 100, 100);
         ManipulateurZoom zoom = new ManipulateurZoom();
@@ -291,7 +291,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R10_the_move_box_drags_a_control_into_the_panel_or_tab_page_under_it()
+    public void The_move_box_drags_a_control_into_the_panel_or_tab_page_under_it()
     {
         Panel panneau = new Panel();
         panneau.Location = new Point(300, 0);
@@ -330,7 +330,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R11_the_relations_button_draws_lines_to_manipulated_and_relay_controls()
+    public void The_relations_button_draws_lines_to_manipulated_and_relay_controls()
     {
         MoteurDeDiffusionBrownien moteur = new MoteurDeDiffusionBrownien();
         moteur.Location = new Point(10, 10);
@@ -357,7 +357,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R12_the_context_menu_edits_and_removes_the_control()
+    public void The_context_menu_edits_and_removes_the_control()
     {
         Decoupe a = Particule("A", 300, 100);
         MoteurEncombrement encombrement = new MoteurEncombrement();
@@ -378,7 +378,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R13_decoupe_outlines_the_dark_shape_and_scales_it()
+    public void Decoupe_outlines_the_dark_shape_and_scales_it()
     {
         Bitmap bmp = new Bitmap(100, 100);
         using (Graphics g = Graphics.FromImage(bmp))
@@ -409,7 +409,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R14_half_life_releases_a_share_of_the_represented_entities()
+    public void Half_life_releases_a_share_of_the_represented_entities()
     {
         Decoupe a = Particule("A", 300, 100);
         a.Representativite = 1000;
@@ -425,7 +425,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R15_clone_copies_the_attributes_on_the_same_form()
+    public void Clone_copies_the_attributes_on_the_same_form()
     {
         Panel panneau = new Panel();
         panneau.Location = new Point(200, 0);
@@ -454,7 +454,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R17_form_freezer_covers_the_form_until_the_last_unfreeze()
+    public void Form_freezer_covers_the_form_until_the_last_unfreeze()
     {
         using (Form f = Montrer(Particule("A", 10, 10)))
         {
@@ -482,7 +482,7 @@ public class ExecutionTests
     }
 
     [Fact]
-    public void R18_input_box_returns_the_typed_text()
+    public void Input_box_returns_the_typed_text()
     {
         Decoupe a = new Decoupe();
         Timer saisie = new Timer();

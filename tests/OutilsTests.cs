@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using biodyn_net;
 using Xunit;
 
-// R16 : les outils sur lesquels reposent les tâches, et les entrées vides ou nulles qu'ils vérifient.
+// Les outils sur lesquels reposent les tâches, et les entrées vides ou nulles qu'ils vérifient.
 public class OutilsTests
 {
     static Decoupe Particule(string etiquettes, int x, int y)

@@ -7,7 +7,7 @@ using Xunit;
 public class RelationsTests
 {
     [Fact]
-    public void R1_relations_resolve_on_the_form_and_are_rebuilt_when_set()
+    public void Relations_resolve_on_the_form_and_are_rebuilt_when_set()
     {
         using (Form f = new Form())
         {
