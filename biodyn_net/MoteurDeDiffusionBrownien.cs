@@ -104,8 +104,8 @@ namespace biodyn_net
 					// Step length is sqrt(2·D·d·dt) with d = 2, the mean square displacement for
 					// two dimensions; the random angle only sets the direction, so every step has
 					// this same length.
-					delta_x = X_2 * Math.Sqrt(2 * deq * 2 * _timeStep);
-					delta_y = Y_2 * Math.Sqrt(2 * deq * 2 * _timeStep);
+					delta_x = X_2 * Math.Sqrt(2 * deq * _dimension * _timeStep);
+					delta_y = Y_2 * Math.Sqrt(2 * deq * _dimension * _timeStep);
 					
 					// Only x and y change in 2D; z keeps its current value.
 					temp_X[i] = bd._real_position_x + delta_x;
