@@ -73,11 +73,11 @@ namespace biodyn_net
             // tous du meme type.
             if (_ListManipulesCourante.Count <=1) return;
 
-            Type decr = _ListManipulesCourante[0].GetType();
+            Type type = _ListManipulesCourante[0].GetType();
 
             for (int i = 1; i < _ListManipulesCourante.Count; i++ )
             {
-                if (_ListManipulesCourante[i].GetType() != decr) return ;
+                if (_ListManipulesCourante[i].GetType() != type) return ;
             }
 
             // On additione les decouplages.
@@ -86,7 +86,7 @@ namespace biodyn_net
             // On compte les representativite
             for (int i = _ListManipulesCourante.Count -1;i >= 1 ;i--  )
             {
-                BioDyn bd = ((BioDyn)_ListManipulesCourante[i]);
+                BioDyn bd = _ListManipulesCourante[i];
                 newRep += bd.Representativite;
                 // Each merged item is removed from its form and disposed; its ParentForm must not
                 // be null here.
