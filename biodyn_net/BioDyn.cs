@@ -273,8 +273,7 @@ namespace biodyn_net
             // Mise a jour des sousControlles
             BioDyn_MajListManipules(ListFromString(Manipules));
             _ListManipulesCourante = _ListManipules;
-            List<string> tmp = ListFromString(Relais);
-            BioDyn_MajListRelais(tmp);
+            BioDyn_MajListRelais(ListFromString(Relais));
 
             LblTitre.Text = Titre;
             boxNames.Text = Etiquettes;
@@ -603,8 +602,6 @@ namespace biodyn_net
         {
             Graphics g = null;
             Pen pen = new Pen(Color.Black);
-
-            Form f = ParentForm;
 
             if (ParentForm == null)
                 return;
@@ -992,20 +989,12 @@ namespace biodyn_net
         //Point exterieur au control
         public int ParentPositionXVersControlPositionX(int parentPositionX)
         {
-            int iReturn = 0;
-            int left = LeftDansParentForm();
-            iReturn = parentPositionX - left;
-
-            return iReturn;
+            return parentPositionX - LeftDansParentForm();
         }
 
         public int ParentPositionYVersControlPositionY(int parentPositionY)
         {
-            int iReturn = 0;
-            int top = TopDansParentForm();
-            iReturn = parentPositionY - top;
-
-            return iReturn;
+            return parentPositionY - TopDansParentForm();
         }
 
         public int LeftDansParentForm() // sert pour le déplacement (maintenir son echelle)
@@ -1045,27 +1034,18 @@ namespace biodyn_net
         //Point exterieur au control
         public int ParentPositionXVersControlPositionX(int parentPositionX, Control ctrl)
         {
-            int iReturn = 0;
-            int left = LeftDansParentForm(ctrl);
-            iReturn = parentPositionX - left;
-
-            return iReturn;
+            return parentPositionX - LeftDansParentForm(ctrl);
         }
 
         public int ParentPositionYVersControlPositionY(int parentPositionY, Control ctrl)
         {
-            int iReturn = 0;
-            int top = TopDansParentForm(ctrl);
-            iReturn = parentPositionY - top;
-
-            return iReturn;
+            return parentPositionY - TopDansParentForm(ctrl);
         }
 
         public int LeftDansParentForm(Control ctrl) // sert pour le déplacement (maintenir son echelle)
         {
             Form f = ctrl.FindForm();
             int sum_parent_gauche = 0;
-            Control ctrl_parent = ctrl.Parent;
             // Unlike the parameterless version, this ignores intermediate containers. It adds to
             // ctrl.Left the Left of the enclosing form and of each parent form above it, up to the
             // top-level one.

@@ -33,7 +33,7 @@ namespace biodyn_net
                 {
                     // Fifty rays evenly spaced, one every 2π/50 radians (7.2 degrees), starting to
                     // the right of the centre and turning clockwise on screen.
-                    double angle = 2.0 * Math.PI / (double)nbPoints * (double)i;
+                    double angle = 2.0 * Math.PI / nbPoints * i;
                     // Each ray is walked inward from the farthest distance, so the first dark
                     // pixel found is the outermost one on that ray.
                     for (int j = dist; j >= 0; j--)

@@ -128,11 +128,10 @@ namespace biodyn_net
             }
             else
             {
-                Bitmap bmp = (Bitmap)pict_trace.BackgroundImage;
                 gfx.DrawImage(pict_trace.BackgroundImage, 0, 0, Width, Height);
             }
             for (int i = 0; i < _courbes.Count; i++)
-                AfficherCourbe(gfx, (Courbe)_courbes[i]);
+                AfficherCourbe(gfx, _courbes[i]);
             gfx.Dispose();
             label_max_t.Text = _max_t.ToString();
             label_max_y.Text = _max_y.ToString();
@@ -149,13 +148,13 @@ namespace biodyn_net
             double d_t;
             // With a zero maximum the scale falls back to 1, which avoids dividing by zero.
             if (_max_t > 0.0)
-                d_t = (double)(Width) / _max_t;
+                d_t = Width / _max_t;
             else d_t = 1.0;
             double d_y;
             // A value equal to _max_y lands 34 px below the top. Example: Height 114, _max_y 40
             // gives d_y 2, so y=40 is drawn at 114-80 = 34.
             if (_max_y > 0.0)
-                d_y = (double)(Height - 34) / _max_y;
+                d_y = (Height - 34) / _max_y;
             else d_y = 1.0;
 
             for (int i = 1; i < c._pts.Count; i++)

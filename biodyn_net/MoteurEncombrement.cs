@@ -22,8 +22,7 @@ namespace biodyn_net
             int[] idx_buste_conflit = new int[_ListManipulesCourante.Count];
             for (int b = 0; b < _ListManipulesCourante.Count; b++)
             {
-                BioDyn manip = null;
-                manip = _ListManipulesCourante[b];
+                BioDyn manip = _ListManipulesCourante[b];
                 idx_buste_conflit[b] = TestCollision1N(manip, _ListManipulesCourante);
             }
             // Pushes are all computed before any position changes, so every item is tested against
@@ -66,8 +65,7 @@ namespace biodyn_net
             }
             for (int b = 0; b < _ListManipulesCourante.Count; b++)
             {
-                BioDyn manip = null;
-                manip = _ListManipulesCourante[b];
+                BioDyn manip = _ListManipulesCourante[b];
                 manip._real_position_x += vx[b];
                 manip._real_position_y += vy[b];
                 manip._real_position_z += vz[b];
