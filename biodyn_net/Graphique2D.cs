@@ -97,14 +97,14 @@ namespace biodyn_net
 
         public virtual void MemoriserCourbes()
         {
-            List<string> mnip = new List<string>();
-            mnip.Add("");
+            List<string> noms = new List<string>();
+            noms.Add("");
             for (int i = 0; i < _courbes.Count; i++)
             {
                 Courbe c = _courbes[i];
-                mnip[0] = c._nom;
+                noms[0] = c._nom;
                 // y is how many controls answer to this series' name.
-                int qte = BioDyn_GetAllBiodynControls(mnip).Count;
+                int qte = BioDyn_GetAllBiodynControls(noms).Count;
                 Graphique2D.Pt p = new Graphique2D.Pt();
                 p.t = _temps_ecoule;
                 p.y = qte;
